@@ -44,30 +44,30 @@ public class MoveBackground : MonoBehaviour {
 	}
 	
 	void InstantiateGameStartHack1(GameObject background) {
-		Vector3 velocity = background.transform.position;
-		velocity.z = 0;
-		GameObject obj = Instantiate(levelblocks[0], velocity, background.transform.rotation) as GameObject;
+		Vector3 position = background.transform.position;
+		position.z = 0;
+		GameObject obj = Instantiate(levelblocks[0], position, background.transform.rotation) as GameObject;
 		obj.transform.parent = background.transform;
 	}
 	
 	void InstantiateGameStartHack2(GameObject background) {
-		Vector3 velocity = background.transform.position;
-		velocity.z = 0;
-		GameObject obj = Instantiate(levelblocks[1], velocity, background.transform.rotation) as GameObject;
+		Vector3 position = background.transform.position;
+		position.z = 0;
+		GameObject obj = Instantiate(levelblocks[1], position, background.transform.rotation) as GameObject;
 		obj.transform.parent = background.transform;
 	}
 	
 	void InstantiateGameStartHack3(GameObject background) {
-		Vector3 velocity = background.transform.position;
-		velocity.z = 0;
-		GameObject obj = Instantiate(levelblocks[2], velocity, background.transform.rotation) as GameObject;
+		Vector3 position = background.transform.position;
+		position.z = 0;
+		GameObject obj = Instantiate(levelblocks[2], position, background.transform.rotation) as GameObject;
 		obj.transform.parent = background.transform;
 	}
 	
 	void InstantiateNewLevelblock(GameObject background) {
-		Vector3 velocity = background.transform.position;
-		velocity.z = 0;
-		GameObject obj = Instantiate(levelblocks[Random.Range(0, levelblocks.Count)], velocity, background.transform.rotation) as GameObject;
+		Vector3 position = background.transform.position;
+		position.z = 0;
+		GameObject obj = Instantiate(levelblocks[Random.Range(0, levelblocks.Count)], position, background.transform.rotation) as GameObject;
 		obj.transform.parent = background.transform;
 	}
 	
